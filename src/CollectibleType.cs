@@ -1,0 +1,5 @@
+public enum CollectibleType {
+	normalCollectible,
+	badge,
+	superBadge
+}

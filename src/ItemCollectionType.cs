@@ -1,0 +1,4 @@
+public enum ItemCollectionType {
+	head,
+	body
+}

@@ -1,0 +1,6 @@
+public enum Target {
+	empty,
+	legs,
+	head,
+	body
+}
