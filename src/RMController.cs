@@ -217,7 +217,7 @@ public class RMController : MonoBehaviour
 
         gameOver = true;
         CameraFollow.canFollow = false;
-        _gameOverBack.sprite = Settings.MySettings._loseWindow;
+        _gameOverBack.sprite = Settings.MySettings._loseState;
         _coinsRewardObj.SetActive(false);
         Invoke("ShowLose", Settings.MySettings._invokeLoseWinTimeRM);
     }

@@ -127,9 +127,7 @@ namespace UnityEngine
 
 	public static class Random
 	{
-		static System.Random random = new System.Random();
-
-		public static void InitState(int seed) { random = new System.Random(seed); }
+		static readonly System.Random random = new System.Random();
 
 		/// <summary>An int from min up to but not including max; min when max is not above it.</summary>
 		public static int Range(int min, int max) { return max <= min ? min : random.Next(min, max); }
