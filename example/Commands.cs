@@ -78,17 +78,27 @@ public static class Commands {
 			go.SetActive(arg == "true");
 			return null;
 		}
+		bool found = false;
 		foreach (MonoBehaviour mb in go.GetComponents<MonoBehaviour>()) {
-			MethodInfo m = mb.GetType().GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)
-				.FirstOrDefault(x => x.Name == method && x.GetParameters().Length <= 1 && (arg == null || x.GetParameters().Length == 1));
-			if (m == null) continue;
-			ParameterInfo p = m.GetParameters().FirstOrDefault();
-			object value = null;
-			if (p != null && !Argument(p, arg, out value)) return "cannot pass " + arg + " to " + method;
-			object result = Host.Send(mb, method, p == null ? new object[0] : new[] { value });
-			if (result is System.Collections.IEnumerator routine) mb.StartCoroutine(routine);
-			return null;
+			foreach (MethodInfo m in mb.GetType().GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)) {
+				ParameterInfo p = m.GetParameters().FirstOrDefault();
+				if (m.Name != method || m.GetParameters().Length > 1) continue;
+				found = true;
+				if (arg != null && p == null) continue;
+				object value = null;
+				if (p != null && !Argument(p, arg, out value)) continue;
+				object result;
+				try {
+					result = m.Invoke(mb, p == null ? null : new[] { value });
+				} catch (TargetInvocationException e) {
+					System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(e.InnerException).Throw();
+					throw;
+				}
+				if (result is System.Collections.IEnumerator routine) mb.StartCoroutine(routine);
+				return null;
+			}
 		}
+		if (found) return "cannot pass " + (arg ?? "nothing") + " to " + method;
 		return objectName + " has no method " + method;
 	}
 

@@ -140,7 +140,7 @@ public static class Scenes {
 		GameObject bonus = Obj("BonusPotato", share);
 		Add<Image>(bonus, i => i.sprite = Assets.Sprite("potato_icon"));
 		Add<Share>(share, s => {
-			s._subject = "Idiotic Golf";
+			s._subject = "My golf shot";
 			s._text = "Look how far my potato flew!";
 			s._p0 = Obj("SharePoint0", x: 0, y: 0);
 			s._p1 = Obj("SharePoint1", x: 0, y: 90);

@@ -16,11 +16,6 @@ public class GolfTests {
 		return Do("click MagicWheel StartWheel");
 	}
 
-	static void WaitUntil(System.Func<bool> ready)
-	{
-		for (int i = 0; i < 500 && !ready(); i++) Host.Frame();
-	}
-
 	/// <summary>Play, tap when the arrow points low and again when the power is high.</summary>
 	static string Aim()
 	{

@@ -40,6 +40,12 @@ public static class Harness {
 		return output.ToString();
 	}
 
+	/// <summary>Runs frames until READY holds, ten seconds at most.</summary>
+	public static void WaitUntil(Func<bool> ready)
+	{
+		for (int i = 0; i < 500 && !ready(); i++) Host.Frame();
+	}
+
 	public static GameObject Find(string name) { return Host.Find(name); }
 
 	public static T Get<T>(string name) { return Host.Find(name).GetComponent<T>(); }

@@ -7,11 +7,6 @@ using static Harness;
 
 public class RocketManTests {
 
-	static void WaitUntil(System.Func<bool> ready)
-	{
-		for (int i = 0; i < 500 && !ready(); i++) Host.Frame();
-	}
-
 	/// <summary>Waits out the camera overview, then fires.</summary>
 	static string Fire()
 	{
