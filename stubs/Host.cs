@@ -94,6 +94,7 @@ namespace UnityEngine
 			foreach (Coroutine c in coroutines.ToArray()) if (!c.done && c.endOfFrame && c.frame <= frameCount) Resume(c);
 			inEndOfFrame = false;
 			coroutines.RemoveAll(c => c.done);
+			invocations.RemoveAll(i => !i.owner);
 			pressed.Clear();
 			inFrame = false;
 			if (pendingScene != null) {
