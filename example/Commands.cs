@@ -87,13 +87,7 @@ public static class Commands {
 				if (arg != null && p == null) continue;
 				object value = null;
 				if (p != null && !Argument(p, arg, out value)) continue;
-				object result;
-				try {
-					result = m.Invoke(mb, p == null ? null : new[] { value });
-				} catch (TargetInvocationException e) {
-					System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(e.InnerException).Throw();
-					throw;
-				}
+				object result = Host.Invoke(mb, m, p == null ? null : new[] { value });
 				if (result is System.Collections.IEnumerator routine) mb.StartCoroutine(routine);
 				return null;
 			}

@@ -320,9 +320,14 @@ namespace UnityEngine
 			MethodInfo m = Method(target.GetType(), message);
 			if (m == null) return null;
 			ParameterInfo[] ps = m.GetParameters();
-			object[] values = ps.Select((p, i) => i < args.Length ? args[i] : p.HasDefaultValue ? p.DefaultValue : null).ToArray();
+			return Invoke(target, m, ps.Select((p, i) => i < args.Length ? args[i] : p.HasDefaultValue ? p.DefaultValue : null).ToArray());
+		}
+
+		/// <summary>Runs the method; an exception inside it comes out as itself.</summary>
+		public static object Invoke(object target, MethodInfo m, object[] args)
+		{
 			try {
-				return m.Invoke(target, values);
+				return m.Invoke(target, args);
 			} catch (TargetInvocationException e) {
 				System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(e.InnerException).Throw();
 				throw;
