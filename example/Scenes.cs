@@ -292,7 +292,7 @@ public static class Scenes {
 		Add<BoxCollider2D>(press);
 		Add<ButtonMover>(press, b => { b.obj = Obj("Platform", x: 6, y: 1); b.floorTarget = -1; b.anim = Add<Animator>(press); });
 		Add<Lift>(Obj("Lift", x: 8), l => { l._maxHeight = 3; Add<Rigidbody2D>(l.gameObject, b => { b.gravityScale = 0; b.mass = 200; }); });
-		GameObject box = Obj("Box", x: 13);
+		GameObject box = Obj("Box", x: 13, tag: "Box");
 		Body(box, 0);
 		Add<AudioSource>(box);
 		Add<Box>(box);

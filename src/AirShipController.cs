@@ -53,16 +53,15 @@ public class AirShipController : BaseSpawnableController
     {
         if (specialObject != null)
         {
+            if (specialObject.GetComponent<Rigidbody2D>() == null)
+            {
+                Debug.LogWarning("Object requires rigibody attached");
+                return;
+            }
             spawnedObj.Add(specialObject);
-        }
-
-        startPositions.Add(specialObject.transform.position);
-        destPositions.Add(specialObject.transform.position);
-        try {
+            startPositions.Add(specialObject.transform.position);
+            destPositions.Add(specialObject.transform.position);
             _airshipsRB.Add(specialObject.GetComponent<Rigidbody2D>());
-        }
-        catch {
-            Debug.LogWarning("Object requires rigibody attached");
         }
     
     }

@@ -53,14 +53,14 @@ public class BadgeController : BaseSpawnableController {
             spawnedObj.Add(specialObject);
             // The total is recounted so it includes the special badge.
             _amount = spawnedObj.Count;
+
+            startPositions.Add(specialObject.transform.position);
+            destPositions.Add(specialObject.transform.position);
+
+            // Marks the special badge. It moves 2 × _specialSpeedMultuplier times faster; with speed 1
+            // and a multiplier of 1.5 that is 3 units per second.
+            indexOfLast = spawnedObj.Count - 1;
         }
-
-        startPositions.Add(specialObject.transform.position);
-        destPositions.Add(specialObject.transform.position);
-
-        // Marks the special badge. It moves 2 × _specialSpeedMultuplier times faster; with speed 1
-        // and a multiplier of 1.5 that is 3 units per second.
-        indexOfLast = spawnedObj.Count - 1;
     }
 
 
@@ -82,7 +82,6 @@ public class BadgeController : BaseSpawnableController {
         }
 
         collectedBadges++;
-        GameData.PlaySound(Settings.MySettings._potatoCollected);
         _badgesLeft.text = collectedBadges.ToString() + "/" + _amount.ToString();
 
         _collected.text =GameData._totalPotatos.ToString();

@@ -40,18 +40,15 @@ public class BaseSpawnableController : MonoBehaviour
     {
         if (_useRandomAmount)
         {
-            // Random.Range with ints excludes the max, so _maxAmount itself is never picked; with
-            // the default of 2 the amount is only ever 0 or 1.
-            _amount = UnityEngine.Random.Range(_minAmount, _maxAmount);
+            // Random.Range with ints excludes the max, so the +1 lets _maxAmount itself be picked.
+            _amount = UnityEngine.Random.Range(_minAmount, _maxAmount + 1);
         }
 
         if (_useStep)
         {
             float difference = Mathf.Abs(_XSpawnRange.x - _XSpawnRange.y);
-            // The column count has no +1 where the row count does. For a range of 0..10 with step
-            // 2 that gives 5 columns but 6 rows, and the column at the far X edge is never
-            // produced.
-            int maxRange = Mathf.RoundToInt(difference / _step.x);
+            // Both counts take the far edge too: a range of 0..10 with step 2 gives 6 columns.
+            int maxRange = Mathf.RoundToInt(difference / _step.x) + 1;
 
             float differenceY = Mathf.Abs(_YSpawnRange.x - _YSpawnRange.y);
 
@@ -159,9 +156,8 @@ public class BaseSpawnableController : MonoBehaviour
 
     protected bool CloseToDestinationComparable(int i)
     {
-        // This compares only the absolute X values. A point at x = -3 counts as close to a
-        // destination at x = 3.
-        if (Mathf.Abs(Mathf.Abs(spawnedObj[i].transform.position.x) - Mathf.Abs(destPositions[i].x)) < 1)
+        // This compares only the X values; the airships are pushed along X alone.
+        if (Mathf.Abs(spawnedObj[i].transform.position.x - destPositions[i].x) < 1)
         {
             return true;
         }

@@ -50,6 +50,7 @@ public class CameraFollow : MonoBehaviour {
 		prevTargetPosition = currentTarget.position;
 		currentTarget = chinkPartTransform;
 		lerpX = true;
+		lerpVal = 0;
 		BackgroundParallax.bgParallax.ChangeTarget (chinkPartTransform);
 	}
 
@@ -62,8 +63,6 @@ public class CameraFollow : MonoBehaviour {
 
 			// lerpVal grows by deltaTime, so the blend lasts about one second.
 			if (lerpX) {
-				// lerpVal is never reset here, so a second switch jumps straight to the new
-				// target.
 				if (lerpVal > 1f) {
 					lerpX = false;
 				}  else {

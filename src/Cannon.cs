@@ -67,6 +67,7 @@ public class Cannon : MonoBehaviour
                 // FuelBlinking.
                 CancelInvoke();
                 fuelWarning = false;
+                _fuelWarning.enabled = false;
                 GameData.ChangeOST(Settings.MySettings._showOST, 0);
             }
         }

@@ -258,4 +258,9 @@ public class RMController : MonoBehaviour
         _outOfFuel = null;
         GameData.gameData.Save();
     }
+
+    private void OnDestroy()
+    {
+        interstitial.Destroy();
+    }
 }

@@ -31,7 +31,7 @@ public class ReactToBall : MonoBehaviour {
             }
             else
             {
-                maxMagnitude = Settings.MySettings._minBallReactVelocity;
+                maxMagnitude = Settings.MySettings._minBoxVelocity;
             }
 
           // The larger velocity axis is divided by the threshold and capped at 1. For example, 6

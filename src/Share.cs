@@ -50,15 +50,18 @@ public class Share : MonoBehaviour {
 
 
 		intentObject.Call<AndroidJavaObject> ("setAction", intentClass.GetStatic<string> ("ACTION_SEND"));
-		AndroidJavaClass uriClass = new AndroidJavaClass ("android.net.Uri");
-		// Builds a file URI from the saved path so the receiving app can read the image.
-		AndroidJavaObject uriObject = uriClass.CallStatic<AndroidJavaObject> ("parse", "file://" + destination);
-		intentObject.Call<AndroidJavaObject> ("putExtra", intentClass.GetStatic<string> ("EXTRA_STREAM"), uriObject);
-		intentObject.Call<AndroidJavaObject> ("putExtra", intentClass.GetStatic<string> ("EXTRA_TEXT"), currentText);
-		intentObject.Call<AndroidJavaObject> ("putExtra", intentClass.GetStatic<string> ("EXTRA_SUBJECT"), currentSubject);
-		intentObject.Call<AndroidJavaObject> ("setType", "image/jpeg");
 		AndroidJavaClass unity = new AndroidJavaClass ("com.unity3d.player.UnityPlayer");
 		AndroidJavaObject currentActivity = unity.GetStatic<AndroidJavaObject> ("currentActivity");
+		// The app's FileProvider gives a content URI for the saved file, and the read grant lets the
+		// receiving app open it.
+		AndroidJavaClass providerClass = new AndroidJavaClass ("androidx.core.content.FileProvider");
+		AndroidJavaObject fileObject = new AndroidJavaObject ("java.io.File", destination);
+		AndroidJavaObject uriObject = providerClass.CallStatic<AndroidJavaObject> ("getUriForFile", currentActivity, currentActivity.Call<string> ("getPackageName") + ".fileprovider", fileObject);
+		intentObject.Call<AndroidJavaObject> ("putExtra", intentClass.GetStatic<string> ("EXTRA_STREAM"), uriObject);
+		intentObject.Call<AndroidJavaObject> ("addFlags", intentClass.GetStatic<int> ("FLAG_GRANT_READ_URI_PERMISSION"));
+		intentObject.Call<AndroidJavaObject> ("putExtra", intentClass.GetStatic<string> ("EXTRA_TEXT"), currentText);
+		intentObject.Call<AndroidJavaObject> ("putExtra", intentClass.GetStatic<string> ("EXTRA_SUBJECT"), currentSubject);
+		intentObject.Call<AndroidJavaObject> ("setType", "image/png");
 		currentActivity.Call ("startActivity", intentObject);
 		// Set after the share starts, whether or not the user completes it.
 		_noMoreBonus = true;
@@ -83,6 +86,7 @@ public class Share : MonoBehaviour {
 
 
 		byte[] dataToSave = screenTexture.EncodeToPNG ();
+		Destroy (screenTexture);
 		string destination = Path.Combine (Application.persistentDataPath, "RocketManScreenShot.png");
 		File.WriteAllBytes (destination, dataToSave);
 		ShareScreenshot (destination);

@@ -38,7 +38,7 @@ namespace UnityEngine
 			builders[name] = build;
 		}
 
-		/// <summary>Quits the player (its objects get OnDisable) and forgets every object, scene and pref.</summary>
+		/// <summary>Quits the player (its objects get OnDisable and OnDestroy) and forgets every object, scene and pref.</summary>
 		public static void Reset()
 		{
 			foreach (GameObject go in Live().Where(g => g.transform.parent == null).ToArray()) Destroy(go);
@@ -218,6 +218,7 @@ namespace UnityEngine
 		{
 			if (!obj) return;
 			if (obj is GameObject go) {
+				var awoken = go.transform.SelfAndDescendants().SelectMany(t => t.gameObject.components).OfType<MonoBehaviour>().Where(m => m.awoken && !m.destroyed).ToArray();
 				Deactivate(go, () => {
 					foreach (Transform t in go.transform.SelfAndDescendants().ToArray()) {
 						t.gameObject.destroyed = true;
@@ -226,11 +227,13 @@ namespace UnityEngine
 				});
 				go.transform.SetParent(null);
 				objects.RemoveAll(g => g.destroyed);
+				foreach (MonoBehaviour mb in awoken) Send(mb, "OnDestroy");
 			} else if (obj is Component c) {
 				bool running = c is MonoBehaviour mb && mb.awoken && mb.isActiveAndEnabled;
 				if (c is MonoBehaviour m) StopCoroutines(m);
 				c.destroyed = true;
 				if (running) Send(c, "OnDisable");
+				if (c is MonoBehaviour w && w.awoken) Send(c, "OnDestroy");
 				c.gameObject.components.Remove(c);
 			} else {
 				obj.destroyed = true;
@@ -316,7 +319,7 @@ namespace UnityEngine
 		/// <summary>Sends a message by name: the method runs if the object has it, private ones too.</summary>
 		public static object Send(object target, string message, params object[] args)
 		{
-			if (target is Object o && o.destroyed && message != "OnDisable") return null;
+			if (target is Object o && o.destroyed && message != "OnDisable" && message != "OnDestroy") return null;
 			MethodInfo m = Method(target.GetType(), message);
 			if (m == null) return null;
 			ParameterInfo[] ps = m.GetParameters();

@@ -53,9 +53,10 @@ namespace UnityEngine
 
 		public T CallStatic<T>(string methodName, params object[] args) { return Result<T>(methodName, args); }
 
-		/// <summary>A static field: a string field gives its qualified name, an object one a handle.</summary>
+		/// <summary>A static field: a string field gives its qualified name, an object one a handle, a number 0.</summary>
 		public T GetStatic<T>(string fieldName)
 		{
+			if (typeof(T).IsValueType) return default(T);
 			object value = typeof(T) == typeof(string) ? className + "." + fieldName : (object)new AndroidJavaObject(className + "." + fieldName);
 			return (T)value;
 		}
@@ -92,5 +93,7 @@ namespace GoogleMobileAds.Api
 		public bool IsLoaded() { return loaded; }
 
 		public void Show() { UnityEngine.Debug.Log("ad: interstitial " + adUnitId); }
+
+		public void Destroy() { loaded = false; }
 	}
 }

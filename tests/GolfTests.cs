@@ -138,6 +138,9 @@ public class GolfTests {
 		Assert.Equal(.75f, Get<Rigidbody2D>("Legs").gravityScale);
 		Do("wait 1.5");
 		Assert.Equal(Find("Head").transform.position.x, Find("Main Camera").transform.position.x, 3);
+		Start("Level1");
+		Do("hit Box Legs 3 0");
+		Assert.Equal(.75f, Get<Rigidbody2D>("Legs").gravityScale);
 	}
 
 	[Fact]

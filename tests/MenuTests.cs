@@ -181,6 +181,8 @@ public class MenuTests {
 		Start("Start", "{\"_totalPotatos\":1}");
 		string said = Do("click ShareButton StartSharing", "wait 1.5");
 		Assert.Contains("android: com.unity3d.player.UnityPlayer.currentActivity.startActivity(android.content.Intent)", said);
+		Assert.Contains("android: androidx.core.content.FileProvider.getUriForFile(", said);
+		Assert.DoesNotContain("file://", said);
 		Assert.Equal(6, GameData._totalPotatos);
 		Assert.False(Active("BonusPotato"));
 		byte[] png = File.ReadAllBytes(Path.Combine(DataPath, "RocketManScreenShot.png"));

@@ -128,6 +128,35 @@ public class RocketManTests {
 		Assert.True((Get<Rigidbody2D>("Body").velocity - before).magnitude > 10);
 	}
 
+	/// <summary>Another airship spawner beside the scene's, with SPECIAL as its special object.</summary>
+	static void MoreShips(GameObject special)
+	{
+		AirShipController scene = Get<AirShipController>("Airships");
+		AirShipController ships = new GameObject("MoreShips").AddComponent<AirShipController>();
+		ships._obj = scene._obj;
+		ships._airshipsSprites = scene._airshipsSprites;
+		ships._amount = 1;
+		ships._force = scene._force;
+		ships._createSpecial = special != null;
+		ships._specialObj = special;
+	}
+
+	[Fact]
+	public void SpawnersGoOnWithoutTheirSpecialObject()
+	{
+		Start("RocketMan");
+		BadgeController badges = new GameObject("MoreBadges").AddComponent<BadgeController>();
+		badges._badgesLeft = Get<Text>("BadgesLeft");
+		badges._obj = Get<BadgeController>("Badges")._obj;
+		badges._amount = 1;
+		MoreShips(null);
+		MoreShips(Get<BadgeController>("Badges")._specialObj);
+		Assert.Contains("Object requires rigibody attached", Do("wait 0.02"));
+		Assert.Equal("0/1", Text("BadgesLeft"));
+		Fire();
+		Do("wait 0.5");
+	}
+
 	[Fact]
 	public void AfterTheRoundPlayAgainOrMenu()
 	{
