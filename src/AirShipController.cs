@@ -53,7 +53,8 @@ public class AirShipController : BaseSpawnableController
     {
         if (specialObject != null)
         {
-            if (specialObject.GetComponent<Rigidbody2D>() == null)
+            Rigidbody2D specialBody = specialObject.GetComponent<Rigidbody2D>();
+            if (specialBody == null)
             {
                 Debug.LogWarning("Object requires rigibody attached");
                 return;
@@ -61,7 +62,7 @@ public class AirShipController : BaseSpawnableController
             spawnedObj.Add(specialObject);
             startPositions.Add(specialObject.transform.position);
             destPositions.Add(specialObject.transform.position);
-            _airshipsRB.Add(specialObject.GetComponent<Rigidbody2D>());
+            _airshipsRB.Add(specialBody);
         }
     
     }
